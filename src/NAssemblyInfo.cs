@@ -1,0 +1,8 @@
+internal static class NAssemblyInfo {
+    public const string TitleBase = "Briradex Accelerator Backup";
+    public const string Variant = null;
+
+    public const string VersionBuildRevision = "0.0";
+
+    public const string CopyrightYears = "2010-2012";
+}
