@@ -17,7 +17,8 @@ namespace AcceleratorStub {
             listener.AuthenticationSchemes = AuthenticationSchemes.Basic;
             listener.Start();
             while(true) {
-                HttpListenerContext context = listener.GetContext();
+                // The async form, since GetContext can wait forever for a request that follows a 401 challenge.
+                HttpListenerContext context = listener.GetContextAsync().Result;
                 HttpListenerBasicIdentity identity = (HttpListenerBasicIdentity)context.User.Identity;
                 string file = null;
                 if(context.Request.Url.AbsolutePath == "/download_log.php") {
