@@ -25,8 +25,9 @@ test_config_and_database_backup() {
     [ $rc = 0 ] && cmp "$dir/config.txt" "$dir/config2.txt" && cmp "$dir/database.sql" "$dir/database2.sql"
 }
 test_wrong_password() {
+    echo earlier > "$dir/config3.txt"
     run localhost:$port admin wrong "$dir/config3.txt"
-    [ $rc = 255 ] && [[ $out == *WebException*"(401) Unauthorized"* ]]
+    [ $rc = 255 ] && [[ $out == *WebException*"(401) Unauthorized"* ]] && [ "$(cat "$dir/config3.txt")" = earlier ]
 }
 
 passed=0

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 
 namespace AcceleratorBackup {
@@ -12,7 +13,8 @@ namespace AcceleratorBackup {
             string url = String.Format("http://{0}/{1}", server, resource);
             using(WebClient client = new WebClient()) {
                 client.Credentials = new NetworkCredential(user, password);
-                client.DownloadFile(url, filename);
+                client.DownloadFile(url, filename + ".part");
+                File.Move(filename + ".part", filename, true);
             }
         }
 
